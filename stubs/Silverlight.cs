@@ -1,9 +1,7 @@
 // Plain stand-in for the Silverlight runtime and browser plug-in: only the members that
 // sample_grid's code and XAML use. Nothing is drawn; the host program shows the tree as text.
-using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Threading;
 

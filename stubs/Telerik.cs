@@ -1,6 +1,5 @@
 // Small working replacement for the Telerik controls that sample_grid's page uses: a button, and a
 // grid whose Items are the rows of ItemsSource that pass every column filter. Nothing is drawn.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

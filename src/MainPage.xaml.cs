@@ -26,7 +26,7 @@ namespace sample_grid
             /// <summary>
             /// True while rows 11 to 19 are hidden; each click flips it.
             /// </summary>
-            bool hideeven = false;
+            bool rowsHidden = false;
             
             SampleViewData test;
             ColumnFilterDescriptor columnDescriptor;
@@ -75,9 +75,9 @@ namespace sample_grid
                 GridViewScrollViewer scrollViewer = radSampleGridView.ChildrenOfType<GridViewScrollViewer>().First();
                 double offset = scrollViewer.VerticalOffset;
 
-                if (hideeven == false)
+                if (rowsHidden == false)
                 {
-                    hideeven = true;
+                    rowsHidden = true;
                     foreach (SampleRowData rowData in test.RowData)
                     {
                         // Rows are matched on their one-based strID, so 11 through 19 pass; the
@@ -96,7 +96,7 @@ namespace sample_grid
                 }
                 else
                 {
-                    hideeven = false;
+                    rowsHidden = false;
                     foreach (SampleRowData rowData in test.RowData)
                     {
                         if (Convert.ToInt32(rowData.strID) > 10 && Convert.ToInt32(rowData.strID) < 20 )

@@ -28,7 +28,7 @@ namespace sample_grid
             /// </summary>
             bool rowsHidden = false;
             
-            SampleViewData test;
+            SampleViewData viewData;
             ColumnFilterDescriptor columnDescriptor;
 
 
@@ -37,8 +37,8 @@ namespace sample_grid
 			public MainPage()
 			{
 				InitializeComponent();
-                test = new SampleViewData();
-                radSampleGridView.DataContext = test.RowData;
+                viewData = new SampleViewData();
+                radSampleGridView.DataContext = viewData.RowData;
 
                 var vColumn = new GridViewDataColumn();
                 vColumn.DataMemberBinding = new System.Windows.Data.Binding("RowVisible");
@@ -78,7 +78,7 @@ namespace sample_grid
                 if (rowsHidden == false)
                 {
                     rowsHidden = true;
-                    foreach (SampleRowData rowData in test.RowData)
+                    foreach (SampleRowData rowData in viewData.RowData)
                     {
                         // Rows are matched on their one-based strID, so 11 through 19 pass; the
                         // bounds are exclusive, giving nine rows, and every strID must parse as an
@@ -97,7 +97,7 @@ namespace sample_grid
                 else
                 {
                     rowsHidden = false;
-                    foreach (SampleRowData rowData in test.RowData)
+                    foreach (SampleRowData rowData in viewData.RowData)
                     {
                         if (Convert.ToInt32(rowData.strID) > 10 && Convert.ToInt32(rowData.strID) < 20 )
                         {
